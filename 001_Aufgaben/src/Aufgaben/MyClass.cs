@@ -1,0 +1,9 @@
+namespace Aufgaben
+{
+	public class MyClass
+	{
+		public MyClass()
+		{
+		}
+	}
+}

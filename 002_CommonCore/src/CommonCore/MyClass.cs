@@ -1,0 +1,9 @@
+namespace CommonLib
+{
+	public class MyClass
+	{
+		public MyClass()
+		{
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using CommonLib.Generics;
+
+namespace CommonLib
+{
+	public static class OsInterop
+	{
+		public static void StartWebBrowser(string url)
+		{
+			OsInteropSet.startWebBrowserMethod?.Invoke(url);
+		}
+
+		public static void ThreadSleep(int milisecondsTimeout)
+		{
+			OsInteropSet.threadSleepMethod?.Invoke(milisecondsTimeout);
+		}
+
+		public static ISound GetOsSound(string resName)
+		{
+			return OsInteropSet.osSoundFactory?.Invoke(resName);
+		}
+	}
+}

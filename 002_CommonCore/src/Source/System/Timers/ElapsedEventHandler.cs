@@ -1,0 +1,4 @@
+namespace System.Timers
+{
+	public delegate void ElapsedEventHandler(object sender, ElapsedEventArgs e);
+}

@@ -1,0 +1,86 @@
+using System;
+using System.Threading.Tasks;
+
+namespace System.Timers
+{
+	public class Timer : IDisposable
+	{
+		public Timer(double interval)
+		{
+			CreateTimer();
+			Interval = interval;
+		}
+
+		public Timer() : this(0) { }
+
+		public event ElapsedEventHandler Elapsed;
+
+		private TimerEngine Task { get; set; }
+		private void CreateTimer()
+		{
+			TimerEngine t = Task;
+			if (t != null)
+			{
+				Task.Enabled = false;
+				Task.ElapsedEvent -= Raise;
+				Task = new TimerEngine(Interval, this.AutoReset, false);
+			}
+			else
+			{
+				Task = new TimerEngine(0, true, false);
+			}
+
+			Task.ElapsedEvent += Raise;
+		}
+
+		public double Interval
+		{
+			get
+			{
+				return Task.Interval;
+			}
+			set
+			{
+				Task.Interval = value;
+			}
+		}
+
+		public bool AutoReset
+		{
+			get
+			{
+				return Task.AutoReset;
+			}
+			set
+			{
+				Task.AutoReset = value;
+			}
+		}
+
+		public bool Enabled { get { return Task.Enabled; } set { var prev = Task.Enabled; var next = value; if (prev != next) { Task.Enabled = value; if (value) Task.StartLoop(); else CreateTimer(); } } }
+
+		public void Start()
+		{
+			this.Enabled = true;
+		}
+
+		public void Stop()
+		{
+			this.Enabled = false;
+		}
+
+		private void Raise(object sender, ElapsedEventArgs ee)
+		{
+			var target = this;
+
+			if (Elapsed != null)
+				new Action(() => { target.Elapsed(target, ee); }).BeginInvoke(null, null);
+		}
+
+		public void Dispose()
+		{
+			Task.Enabled = false;
+			Elapsed = null;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using CocosSharp;
+
+namespace MisaTor
+{
+    public interface IFunkBasis
+    {
+        CCSprite TouchedGeraet(CCPoint touchPosition);
+    }
+}

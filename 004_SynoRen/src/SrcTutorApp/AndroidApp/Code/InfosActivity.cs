@@ -1,0 +1,59 @@
+using System;
+using System.Linq;
+
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+
+namespace SrcTutorApp.AndroidApp.Code
+{
+    /// <summary>
+    /// Dialog-styled activity that shows the app's edition, version,
+    /// copyright and support information.
+    /// </summary>
+    [Activity
+       (Label = "About SRC-Tutor App",
+        Theme = "@android:style/Theme.Dialog"
+        )
+    ]
+    public class InfosActivity : Activity
+    {
+        public const int RequestCode = 1414;
+        TextView _TextViewInfos;
+        TextView _TextViewDemoVersion;
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            SetContentView(Resource.Layout.InfosView);
+        
+            // Get our button from the layout resource, and attach an event to it
+            Button buttonOk = FindViewById<Button>(Resource.Id.ButtonInfosOk);
+            buttonOk.Click += OkButtonOnClick;
+
+            _TextViewInfos = FindViewById<TextView>(Resource.Id.TextViewInfos);
+            _TextViewDemoVersion = FindViewById<TextView>(Resource.Id.TextViewDemoVersion);
+        }
+
+        protected override void OnResume()
+        {
+            base.OnResume();
+
+            string s = "";
+            if ( !SrcTutorAppDelegate.IsFullVersion ) s = "tutorial ";
+            string txtMsg = String.Format
+                ( "SRC-Tutor App {0}: Android version 1.0 ({2})\n" +
+                    "Copyright (c) 2012-{1} by WelmeVo", s, AppController.AppVersion, DateTime.Now.Year );
+            _TextViewInfos.Text = txtMsg;
+            _TextViewDemoVersion.Text = "Technical assistance: telleto factor · welmevo.org · welmevo.org/srctutorapp";
+        }
+
+        void OkButtonOnClick(object sender, EventArgs e)
+        {
+            Finish();
+        }
+    }
+}
