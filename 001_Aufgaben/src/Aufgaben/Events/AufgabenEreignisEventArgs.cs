@@ -59,7 +59,7 @@ namespace Aufgaben
 		/// <param name="position">Positionsdaten ODER NULL für Eigene MMSI (Wenn angekommen oder sonstwie von der Aufgabe angezeigt)</param>
 		public AufgabenEreignisEventArgs(AufgabenEreignisInfoTyp typ, FunkCommon.Renbelix.Position position)
 		{
-			this.typ = AufgabenEreignisInfoTyp.PositionGespeichert;
+			this.typ = typ;
 			this.position = position;
 		}
 		/// <summary>

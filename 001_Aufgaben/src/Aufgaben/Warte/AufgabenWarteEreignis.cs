@@ -33,7 +33,7 @@ namespace Aufgaben
 			foreach (var item in items)
 			{
 				erg.AppendLine();
-				erg.AppendFormat("Typ: {0}; Zahl: {1}; Text: {2}; Bool-Wert: {3}", item.Typ, item.WartedatenText, item.WartedatenZahl, item.WartedatenBool);
+				erg.AppendFormat("Typ: {0}; Zahl: {1}; Text: {2}; Bool-Wert: {3}", item.Typ, item.WartedatenZahl, item.WartedatenText, item.WartedatenBool);
 			}
 			return erg.ToString();
 		}

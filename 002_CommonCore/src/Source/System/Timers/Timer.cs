@@ -74,7 +74,7 @@ namespace System.Timers
 			var target = this;
 
 			if (Elapsed != null)
-				new Action(() => { target.Elapsed(target, ee); }).BeginInvoke(null, null);
+				System.Threading.Tasks.Task.Run(() => { target.Elapsed(target, ee); });
 		}
 
 		public void Dispose()
