@@ -12,7 +12,6 @@ using CocosSharp;
 using M423.Logic;
 using CommonLib.Generics;
 using CommonLib.Shared;
-using FunkCommon.Funkspruch;
 
 namespace FunkCommon.Benutzer
 {

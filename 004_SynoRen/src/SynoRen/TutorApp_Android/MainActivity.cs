@@ -14,7 +14,6 @@ using SrcTutorApp.Main;
 using CommonLib;
 using SrcTutorApp.AndroidApp.Code;
 using FunkCommon.Benutzer;
-using FunkCommon.Funkspruch;
 
 namespace SrcTutorApp.AndroidApp
 {

@@ -7,6 +7,7 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
+using SrcTutorApp.Main;
 
 namespace SrcTutorApp.AndroidApp.Code
 {
@@ -28,14 +29,14 @@ namespace SrcTutorApp.AndroidApp.Code
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.InfosView);
+            SetContentView(Resource.Layout.Infos);
         
             // Get our button from the layout resource, and attach an event to it
-            Button buttonOk = FindViewById<Button>(Resource.Id.ButtonInfosOk);
+            Button buttonOk = FindViewById<Button>(Resource.Id.btnOk);
             buttonOk.Click += OkButtonOnClick;
 
-            _TextViewInfos = FindViewById<TextView>(Resource.Id.TextViewInfos);
-            _TextViewDemoVersion = FindViewById<TextView>(Resource.Id.TextViewDemoVersion);
+            _TextViewInfos = FindViewById<TextView>(Resource.Id.tvInfoLabel);
+            _TextViewDemoVersion = FindViewById<TextView>(Resource.Id.tvAdresse);
         }
 
         protected override void OnResume()
@@ -46,7 +47,7 @@ namespace SrcTutorApp.AndroidApp.Code
             if ( !SrcTutorAppDelegate.IsFullVersion ) s = "tutorial ";
             string txtMsg = String.Format
                 ( "SRC-Tutor App {0}: Android version 1.0 ({2})\n" +
-                    "Copyright (c) 2012-{1} by WelmeVo", s, AppController.AppVersion, DateTime.Now.Year );
+                    "Copyright (c) 2012-{1} by WelmeVo", s, DateTime.Now.Year, AppController.AppVersion );
             _TextViewInfos.Text = txtMsg;
             _TextViewDemoVersion.Text = "Technical assistance: telleto factor · welmevo.org · welmevo.org/srctutorapp";
         }
