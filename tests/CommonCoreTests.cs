@@ -39,6 +39,7 @@ namespace SrcTutorApp.Tests
         public void Dispose()
         {
             OsInteropSet.SetOsSoundFactory(null);
+            MySound.Enabled = true;
         }
 
         [Fact]
@@ -91,7 +92,8 @@ namespace SrcTutorApp.Tests
             var einzel = new CommonCore::System.Timers.Timer(20) { AutoReset = false };
             einzel.Elapsed += (s, e) => Interlocked.Increment(ref einmal);
             einzel.Start();
-            Thread.Sleep(300);
+            Assert.True(SpinWait.SpinUntil(() => einmal >= 1, 2000));
+            Thread.Sleep(200);
             Assert.Equal(1, einmal);
             Assert.False(einzel.Enabled);
 
