@@ -80,13 +80,7 @@ namespace SrcTutorApp.Tests
             int ticks = 0;
             var timer = new CommonCore::System.Timers.Timer(20);
             timer.Elapsed += (s, e) => Interlocked.Increment(ref ticks);
-            timer.Start();
-            Assert.True(SpinWait.SpinUntil(() => ticks >= 3, 2000));
-            timer.Stop();
-            Thread.Sleep(100);
-            int nachStop = ticks;
-            Thread.Sleep(200);
-            Assert.Equal(nachStop, ticks);
+            TicktBisStop(timer.Start, timer.Stop, () => ticks);
 
             int einmal = 0;
             var einzel = new CommonCore::System.Timers.Timer(20) { AutoReset = false };
@@ -114,13 +108,18 @@ namespace SrcTutorApp.Tests
             timer.Tick += (s, e) => Interlocked.Increment(ref ticks);
             Thread.Sleep(100);
             Assert.Equal(0, ticks);
-            timer.Start();
-            Assert.True(SpinWait.SpinUntil(() => ticks >= 3, 2000));
-            timer.Stop();
+            TicktBisStop(timer.Start, timer.Stop, () => ticks);
+        }
+
+        private static void TicktBisStop(Action start, Action stop, Func<int> ticks)
+        {
+            start();
+            Assert.True(SpinWait.SpinUntil(() => ticks() >= 3, 2000));
+            stop();
             Thread.Sleep(100);
-            int nachStop = ticks;
+            int nachStop = ticks();
             Thread.Sleep(200);
-            Assert.Equal(nachStop, ticks);
+            Assert.Equal(nachStop, ticks());
         }
     }
 }
