@@ -222,11 +222,24 @@ namespace SrcTutorApp.Tests
             this.android.CallActivityOnPause(activity);
             this.android.CallActivityOnResume(activity);
             rauschen.Stop();
+            rauschen.Play(true);
+            rauschen.Stop();
+
+            // ein Klang spielt nach dem Vorladen und nach seinem Ende wieder
+            var piep = (OsSound)OsInterop.GetOsSound("BeepOk");
+            piep.Preload();
+            piep.Play();
+            for (int i = 0; i < 30 && piep.IsPlaying; i++)
+                System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(100);
+            piep.Play();
 
             var zeilen = this.ausgabe.ToString().Split('\n');
             Assert.Contains("[Android] sound started: beepFalsch", zeilen);
-            Assert.Equal(new[] { "started: rauschen (loop)", "volume: rauschen 50%", "paused: rauschen", "started: rauschen (loop)", "stopped: rauschen" },
+            Assert.Equal(new[] { "started: rauschen (loop)", "volume: rauschen 50%", "paused: rauschen", "started: rauschen (loop)", "stopped: rauschen",
+                "started: rauschen (loop)", "stopped: rauschen" },
                 zeilen.Where(z => z.Contains("rauschen")).Select(z => z.Substring("[Android] sound ".Length)));
+            Assert.Equal(2, zeilen.Count(z => z == "[Android] sound started: beepOk"));
         }
 
         [Fact]

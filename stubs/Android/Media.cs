@@ -1,5 +1,7 @@
 // Stand-in für Xamarin.Android: Android.Media. Ein Gerät zum Abspielen gibt es hier nicht: der Player meldet,
-// was er tut, und ist nach der Dauer seiner WAV-Datei fertig, wenn er nicht in Schleife läuft.
+// was er tut, und ist nach der Dauer seiner WAV-Datei fertig, wenn er nicht in Schleife läuft. Wie auf Android
+// kommt er vorbereitet aus Create, startet nach Stop erst wieder nach Prepare, und nach Dispose ist er nicht mehr
+// zu gebrauchen; ein Aufruf im falschen Zustand wirft InvalidOperationException (Androids IllegalStateException).
 using System;
 using System.IO;
 using System.Threading;
@@ -13,9 +15,13 @@ namespace Android.Media
         private readonly string name;
         private readonly int dauerMs;
         private Timer ende;
+        private bool vorbereitet = true;
+        private bool entsorgt;
+        private bool spielt;
+        private bool looping;
 
-        public bool Looping { get; set; }
-        public bool IsPlaying { get; private set; }
+        public bool Looping { get { this.Lebt(); return this.looping; } set { this.Lebt(); this.looping = value; } }
+        public bool IsPlaying { get { this.Lebt(); return this.spielt; } }
         public event EventHandler Completion;
 
         private MediaPlayer(string name, string datei)
@@ -41,10 +47,12 @@ namespace Android.Media
         {
             if (this.IsPlaying)
                 return;
-            this.IsPlaying = true;
+            if (!this.vorbereitet)
+                throw new InvalidOperationException("start: " + this.name + " ist nicht vorbereitet");
+            this.spielt = true;
             Console.WriteLine("[Android] sound started: " + this.name + (this.Looping ? " (loop)" : ""));
             if (!this.Looping)
-                this.ende = new Timer(_ => { this.IsPlaying = false; this.Completion?.Invoke(this, EventArgs.Empty); }, null, this.dauerMs, Timeout.Infinite);
+                this.ende = new Timer(_ => { this.spielt = false; this.Completion?.Invoke(this, EventArgs.Empty); }, null, this.dauerMs, Timeout.Infinite);
         }
 
         public void Pause()
@@ -55,6 +63,7 @@ namespace Android.Media
         public void Stop()
         {
             this.Halt("stopped");
+            this.vorbereitet = false;
         }
 
         private void Halt(string wie)
@@ -62,22 +71,39 @@ namespace Android.Media
             this.ende?.Dispose();
             if (!this.IsPlaying)
                 return;
-            this.IsPlaying = false;
+            this.spielt = false;
             Console.WriteLine("[Android] sound " + wie + ": " + this.name);
+        }
+
+        public void Prepare()
+        {
+            this.Lebt();
+            if (this.vorbereitet)
+                throw new InvalidOperationException("prepare: " + this.name + " ist schon vorbereitet");
+            this.vorbereitet = true;
         }
 
         public void PrepareAsync()
         {
+            this.Prepare();
         }
 
         public void SetVolume(float leftVolume, float rightVolume)
         {
+            this.Lebt();
             Console.WriteLine("[Android] sound volume: " + this.name + " " + (int)(leftVolume * 100) + "%");
         }
 
         public void Dispose()
         {
             this.ende?.Dispose();
+            this.entsorgt = true;
+        }
+
+        private void Lebt()
+        {
+            if (this.entsorgt)
+                throw new ObjectDisposedException(nameof(MediaPlayer));
         }
     }
 }

@@ -28,6 +28,8 @@ namespace SrcTutorApp.AndroidApp
         }
 
         private MediaPlayer mp;
+        private int resId;
+        private bool gestoppt;
 
         public static void SetPausedAll(bool paused)
         {
@@ -45,7 +47,7 @@ namespace SrcTutorApp.AndroidApp
 
         public OsSound(string resName)
         {
-            int resId = GetRessourceId(resName);
+            resId = GetRessourceId(resName);
             if (resId == 0) resId = Resource.Raw.beepFalsch;
             mp = MediaPlayer.Create(MainActivity.Instance, resId);
         }
@@ -56,12 +58,14 @@ namespace SrcTutorApp.AndroidApp
 
             try
             {
+                Preload();
                 mp.Looping = loop;
                 mp.Start();
                 if (!runningPlayers.Contains(this))
                 {
                     runningPlayers.Add(this);
                 }
+                mp.Completion -= Mp_Completion;
                 mp.Completion += Mp_Completion;
             }
             catch
@@ -72,6 +76,7 @@ namespace SrcTutorApp.AndroidApp
         public void Stop()
         {
             mp.Stop();
+            gestoppt = true;
             if (runningPlayers.Contains(this))
             {
                 runningPlayers.Remove(this);
@@ -106,9 +111,14 @@ namespace SrcTutorApp.AndroidApp
             get { return mp.IsPlaying; }
         }
 
+        /// <summary>
+        /// MediaPlayer.Create liefert den Player schon vorbereitet: erst nach Stop muss er es wieder werden
+        /// </summary>
         public void Preload()
         {
-            mp.PrepareAsync();
+            if (!gestoppt) return;
+            mp.Prepare();
+            gestoppt = false;
         }
 
         public void SetVolume(int prozent)
@@ -172,6 +182,7 @@ namespace SrcTutorApp.AndroidApp
                 runningPlayers.Remove(this);
             }
             mp.Dispose();
+            mp = MediaPlayer.Create(MainActivity.Instance, resId);
         }
     }
 }
