@@ -83,11 +83,6 @@ namespace Android.Media
             this.vorbereitet = true;
         }
 
-        public void PrepareAsync()
-        {
-            this.Prepare();
-        }
-
         public void SetVolume(float leftVolume, float rightVolume)
         {
             this.Lebt();
