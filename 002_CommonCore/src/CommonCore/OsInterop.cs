@@ -9,9 +9,9 @@ namespace CommonLib
 			OsInteropSet.startWebBrowserMethod?.Invoke(url);
 		}
 
-		public static void ThreadSleep(int milisecondsTimeout)
+		public static void ThreadSleep(int millisecondsTimeout)
 		{
-			OsInteropSet.threadSleepMethod?.Invoke(milisecondsTimeout);
+			OsInteropSet.threadSleepMethod?.Invoke(millisecondsTimeout);
 		}
 
 		public static ISound GetOsSound(string resName)

@@ -22,8 +22,8 @@ namespace MisaTor.Advanced
             set { _pixelAbstand = value; }
         }
 
-        public DisplayRaster(int pixeCountWidth, int pixelCountHeight, float pixelSize, float pixelAbstand)
-            : base(pixeCountWidth, pixelCountHeight)
+        public DisplayRaster(int pixelCountWidth, int pixelCountHeight, float pixelSize, float pixelAbstand)
+            : base(pixelCountWidth, pixelCountHeight)
         {
             PixelSize = pixelSize;
             PixelAbstand = pixelAbstand;

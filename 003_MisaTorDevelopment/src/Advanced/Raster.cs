@@ -211,10 +211,10 @@ namespace MisaTor.Advanced
                 untereZeile[w] = true;
             }
             //Deckel
-            var oberereZeile = retVal.rows[height - 1];
+            var obereZeile = retVal.rows[height - 1];
             for (int w = 0; w < width; w++)
             {
-                oberereZeile[w] = true;
+                obereZeile[w] = true;
             }
             //Für die Zeilen 
             for (int h = 0; h < height; h++)

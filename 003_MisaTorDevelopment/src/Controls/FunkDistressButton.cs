@@ -70,7 +70,7 @@ namespace MisaTor
             this._btn.OnPushedEvent += BtnOnOnPushedEvent;
             this._btn.OnUpEvent += BtnOnOnUpEvent;
             this.AddChild(this._btn);
-            Btn_VorBeachte(true);
+            Btn_HinterDeckel(true);
 
             this.sector = sector;
 
@@ -127,11 +127,11 @@ namespace MisaTor
         /// <summary>
         /// Öffnet und schließt die Notschalterabdeckung
         /// </summary>
-        /// <param name="yes_no">gibt an, ob die Notschalterabdeckung geöffnet wird (True) oder geschlossen</param>
-        public void OpenCover(bool yes_no)
+        /// <param name="open">gibt an, ob die Notschalterabdeckung geöffnet wird (True) oder geschlossen</param>
+        public void OpenCover(bool open)
         {
-            this.IsOpen = yes_no;
-            this._isChanging = yes_no;
+            this.IsOpen = open;
+            this._isChanging = open;
             this.Schedule(this.TimerCover, 0.07f);
             if (this.IsOpen)
             {
@@ -147,7 +147,7 @@ namespace MisaTor
         /// <summary>
         /// schließt die Abdeckung wieder, sobald die Öffnungsdauer abgelaufen ist.
         /// </summary>
-        private void TimerCloseCover(float a)
+        private void TimerCloseCover(float period)
         {
             this._openDuration--;
 
@@ -172,7 +172,7 @@ namespace MisaTor
         /// <summary>
         /// behandelt die Frameanimation der Abdeckung.
         /// </summary>
-        private void TimerCover(float a)
+        private void TimerCover(float period)
         {
             this._isChanging = true;
 
@@ -182,7 +182,7 @@ namespace MisaTor
                 {
                     this._currentFrame++;
                     if (this._currentFrame > 1)
-                        this.Btn_VorBeachte(false);
+                        this.Btn_HinterDeckel(false);
 
                     this.Schedule(this.TimerCover, 0.07f);
                 }
@@ -193,7 +193,7 @@ namespace MisaTor
                 {
                     this._currentFrame--;
                     if (this._currentFrame < 2)
-                        this.Btn_VorBeachte(true);
+                        this.Btn_HinterDeckel(true);
 
                     this.Schedule(this.TimerCover, 0.04f);
                 }
@@ -211,14 +211,14 @@ namespace MisaTor
 
         #endregion scheduled events
 
-        #region btn's hejms und phones
+        #region btn's touch
 
         /// <summary>
         /// stellt die Voreinstellung der Eventannahmereihenfolge
         /// </summary>
-        private void Btn_VorBeachte(bool c)
+        private void Btn_HinterDeckel(bool hinterDeckel)
         {
-            if (c)
+            if (hinterDeckel)
             {
                 this._btn.ZOrder = this.ZOrder - 1;
                 this._btn.touchListener.IsSwallowTouches = false;
@@ -232,7 +232,7 @@ namespace MisaTor
 
         protected override bool ButtonTouchStarted(CCTouch touch, CCEvent ccevent)
         {
-            if (this.Btn_TouchStarted(touch.Location, ccevent))
+            if (this.IsSchalterTouched(touch.Location, ccevent))
             {
                 this.OnTouched();
                 if (IsHelpMode)
@@ -248,11 +248,11 @@ namespace MisaTor
         /// <summary>
         /// prüft, ob der touch sich im button befindet.
         /// </summary>
-        private bool Btn_TouchStarted(CCPoint d, CCEvent e)
+        private bool IsSchalterTouched(CCPoint touch, CCEvent ccevent)
         {
             var ratio = BoundingBoxTransformedToWorld.Size.Width / this.BoundingBox.Size.Width;
             var endRect = new CCRect(BoundingBoxTransformedToWorld.Origin.X, BoundingBoxTransformedToWorld.Origin.Y - (float)(250 * ratio), BoundingBoxTransformedToWorld.Size.Width, BoundingBoxTransformedToWorld.Size.Height + (float)(300 * ratio) + (float)(250 * ratio));
-            var b = endRect.ContainsPoint(d);
+            var b = endRect.ContainsPoint(touch);
 
             var device = Parent.Parent as IFunkBasis;
             if (device == null)
@@ -261,11 +261,11 @@ namespace MisaTor
             if (!Parent.Parent.Visible)
                 return false;
 
-            b &= (device == device.TouchedGeraet(d));
+            b &= (device == device.TouchedGeraet(touch));
             return b;
         }
 
-        #endregion btn's hejms und phones
+        #endregion btn's touch
 
         protected override void ButtonTouchEnded(CCTouch touch, CCEvent ccevent)
         {
@@ -304,7 +304,7 @@ namespace MisaTor
         /// <summary>
         /// bearbeitet das DownEvent des Knopfes
         /// </summary>
-        private void BtnOnOnDownEvent(IFunkControl f)
+        private void BtnOnOnDownEvent(IFunkControl control)
         {
             if (this.IsOpen)
             {
@@ -319,7 +319,7 @@ namespace MisaTor
         /// <summary>
         /// bearbeitet das UpEvent des Schalters.
         /// </summary>
-        private void BtnOnOnUpEvent(IFunkControl f)
+        private void BtnOnOnUpEvent(IFunkControl control)
         {
             if (this.IsOpen)
             {
@@ -334,14 +334,14 @@ namespace MisaTor
         /// <summary>
         /// behandelt das Gedrücktgehalten event des Notschalterknopfes.
         /// </summary>
-        /// <param name="g">gibt die Zeit an, wie lange der Schalter schon gedrückt ist.</param>
-        private void BtnOnOnPushedEvent(int g)
+        /// <param name="time">gibt die Zeit an, wie lange der Schalter schon gedrückt ist.</param>
+        private void BtnOnOnPushedEvent(int time)
         {
             if (this.IsOpen)
             {
                 if (!this._isChanging)
                 {
-                    this.WerfePushEvent(g);
+                    this.WerfePushEvent(time);
                     this._openDuration = framecnt;
                 }
             }

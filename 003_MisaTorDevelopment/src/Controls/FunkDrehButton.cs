@@ -171,7 +171,7 @@ namespace MisaTor
         /// <param name="y">The y coordinate.</param>
         protected bool IsPointImInnenkreis(int x, int y)
         {
-            return IsPointImKreis_radius_x_y(x, y, RadiusInnen);
+            return IsPointImKreis(x, y, RadiusInnen);
         }
 
         /// <summary>
@@ -182,10 +182,10 @@ namespace MisaTor
         /// <param name="y">The y coordinate.</param>
         protected bool IsPointImAussenkreis(int x, int y)
         {
-            return IsPointImKreis_radius_x_y(x, y, RadiusAussen);
+            return IsPointImKreis(x, y, RadiusAussen);
         }
 
-        private bool IsPointImKreis_radius_x_y(int x, int y, int radius)
+        private bool IsPointImKreis(int x, int y, int radius)
         {
             bool result = false;
 
@@ -209,7 +209,7 @@ namespace MisaTor
         /// <returns>The winkel aus koordinaten.</returns>
         /// <param name="x">The x coordinate.</param>
         /// <param name="y">The y coordinate.</param>
-        private int GetWinkelz(int x, int y)
+        private int GetWinkelAusKoordinaten(int x, int y)
         {
             double multiplikator = this.BoundingBoxTransformedToWorld.Size.Width / this.BoundingBox.Size.Width;
 
@@ -256,7 +256,7 @@ namespace MisaTor
         /// <returns>The sektor.</returns>
         protected int GetSektor(int x, int y, int sektorWinkel)
         {
-            return GetWinkelz(x, y) / sektorWinkel;
+            return GetWinkelAusKoordinaten(x, y) / sektorWinkel;
         }
 
         protected void WerfeTurnUpEvent()

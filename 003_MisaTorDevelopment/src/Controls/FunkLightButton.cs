@@ -7,7 +7,7 @@ namespace MisaTor
         #region Fields
 
         private static CCColor3B offColor = new CCColor3B(223, 218, 215);
-        private int romanCounter;
+        private int lightValue;
         private readonly CCSprite leuchtSprite;
 
         #endregion
@@ -23,7 +23,7 @@ namespace MisaTor
             leuchtSprite.Color = offColor;
             AddChild(leuchtSprite);
             leuchtSprite.ZOrder = ZOrder - 1; //seemed the sprite was hiding ontop of this bottom sprite
-            SetLight(romanCounter);
+            SetLight(lightValue);
         }
 
         #endregion
@@ -37,13 +37,13 @@ namespace MisaTor
             set
             {
                 base.IsPower = value;
-                SetLight(romanCounter);
+                SetLight(lightValue);
             }
         }
 
         public override void SetLight(int value)
         {
-            romanCounter = value;
+            lightValue = value;
 
             if (IsPower)
             {

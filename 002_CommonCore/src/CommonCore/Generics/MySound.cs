@@ -4,17 +4,17 @@ namespace CommonLib.Generics
 {
 	public class MySound : ISound
 	{
-		static bool Enabled1;
-		public static bool Enabled { get { return Enabled1; } set { Enabled1 = value; } }
+		static bool enabled;
+		public static bool Enabled { get { return enabled; } set { enabled = value; } }
 		static MySound()
 		{
 			Enabled = true;
 		}
 
-		ISound sx;
+		ISound sound;
 		public MySound(string resname)
 		{
-			sx = OsInterop.GetOsSound(resname);
+			sound = OsInterop.GetOsSound(resname);
 		}
 
 		static DateTime pre = new DateTime();
@@ -39,44 +39,44 @@ namespace CommonLib.Generics
 
 		public void PauseAll(bool paused)
 		{
-			sx.PauseAll(paused);
+			sound.PauseAll(paused);
 		}
 
 		public void Play(bool loop = false)
 		{
-			if (Enabled) sx.Play(loop);
+			if (Enabled) sound.Play(loop);
 		}
 
 		public void Stop()
 		{
-			sx.Stop();
+			sound.Stop();
 		}
 
 		public void SetPaused(bool paused)
 		{
-			sx.SetPaused(paused);
+			sound.SetPaused(paused);
 		}
 
 		public bool Looping
 		{
 			get
 			{
-				return sx.Looping;
+				return sound.Looping;
 			}
 			set
 			{
-				sx.Looping = value;
+				sound.Looping = value;
 			}
 		}
 
 		public bool IsPlaying
 		{
-			get { return sx.IsPlaying; }
+			get { return sound.IsPlaying; }
 		}
 
 		public void SetVolume(int prozent)
 		{
-			sx.SetVolume(prozent);
+			sound.SetVolume(prozent);
 		}
 	}
 }

@@ -23,8 +23,8 @@ namespace SrcTutorApp.AndroidApp
         /// <param name="name">Name der Datei z.B. Tuete.wav in Ordner RawRes</param>
         public static void PlaySound(string name)
         {
-            OsSound mp3 = new OsSound(name);
-            mp3.Play(false);
+            OsSound sound = new OsSound(name);
+            sound.Play(false);
         }
 
         private MediaPlayer mp;

@@ -24,7 +24,7 @@ namespace SrcTutorApp.AndroidApp.Code
     {
         public const int RequestCode = 1414;
         TextView _TextViewInfos;
-        TextView _TextViewDemoVersion;
+        TextView _TextViewAdresse;
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -36,7 +36,7 @@ namespace SrcTutorApp.AndroidApp.Code
             buttonOk.Click += OkButtonOnClick;
 
             _TextViewInfos = FindViewById<TextView>(Resource.Id.tvInfoLabel);
-            _TextViewDemoVersion = FindViewById<TextView>(Resource.Id.tvAdresse);
+            _TextViewAdresse = FindViewById<TextView>(Resource.Id.tvAdresse);
         }
 
         protected override void OnResume()
@@ -49,7 +49,7 @@ namespace SrcTutorApp.AndroidApp.Code
                 ( "SRC-Tutor App {0}: Android version 1.0 ({2})\n" +
                     "Copyright (c) 2012-{1} by WelmeVo", s, DateTime.Now.Year, AppController.AppVersion );
             _TextViewInfos.Text = txtMsg;
-            _TextViewDemoVersion.Text = "Technical assistance: telleto factor · welmevo.org · welmevo.org/srctutorapp";
+            _TextViewAdresse.Text = "Technical assistance: telleto factor · welmevo.org · welmevo.org/srctutorapp";
         }
 
         void OkButtonOnClick(object sender, EventArgs e)
