@@ -151,11 +151,9 @@ namespace MisaTor.Advanced
 			#region Overlay write direct into meta raster
 
 			//wird in meta raster geschrieben und dort ausgegeben.
-			var curOverlayPage = OverlayPage;
-			if (curOverlayPage != null)
+			if (OverlayPage != null)
 			{
-				var rasterShow = raster;
-				if (rasterShow != null)
+				if (raster != null)
 				{
 					var dPage = OverlayPage as DPage;
 					if (dPage != null)

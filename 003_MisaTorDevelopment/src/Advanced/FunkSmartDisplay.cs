@@ -177,7 +177,7 @@ namespace MisaTor.Advanced
                     (byte)(externalAlternativColor.G + value * 16),
                     (byte)(externalAlternativColor.B + value * 16));
             }
-            else if (value <= kontrastStep*2 && value > 4) // Obere Kontraste
+            else if (value <= kontrastStep*2 && value > kontrastStep) // Obere Kontraste
             {
                 value -= kontrastStep;
 

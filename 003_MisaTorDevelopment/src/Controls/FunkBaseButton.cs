@@ -20,8 +20,8 @@ namespace MisaTor
         /// </summary>
         public event Action<IFunkControl> OnDownEvent
         {
-            add { _onDownEvent = (Action<IFunkControl>)Delegate.Combine(_onDownEvent, value); }
-            remove { _onDownEvent = (Action<IFunkControl>)Delegate.Remove(_onDownEvent, value); }
+            add { _onDownEvent += value; }
+            remove { _onDownEvent -= value; }
         }
 
         #endregion ondown
@@ -35,8 +35,8 @@ namespace MisaTor
         /// </summary>
         public event Action<int> OnPushedEvent
         {
-            add { _onPushedEvent = (Action<int>)Delegate.Combine(_onPushedEvent, value); }
-            remove { _onPushedEvent = (Action<int>)Delegate.Remove(_onPushedEvent, value); }
+            add { _onPushedEvent += value; }
+            remove { _onPushedEvent -= value; }
         }
 
         #endregion onpushed
@@ -50,8 +50,8 @@ namespace MisaTor
         /// </summary>
         public event Action<IFunkControl> OnUpEvent
         {
-            add { _onUpEvent = (Action<IFunkControl>)Delegate.Combine(_onUpEvent, value); }
-            remove { _onUpEvent = (Action<IFunkControl>)Delegate.Remove(_onUpEvent, value); }
+            add { _onUpEvent += value; }
+            remove { _onUpEvent -= value; }
         }
 
         #endregion onup
@@ -65,8 +65,8 @@ namespace MisaTor
         /// </summary>
         public event Action<FunkBaseButton> Touched
         {
-            add { _touched = (Action<FunkBaseButton>)Delegate.Combine(_touched, value); }
-            remove { _touched = (Action<FunkBaseButton>)Delegate.Remove(_touched, value); }
+            add { _touched += value; }
+            remove { _touched -= value; }
         }
 
         #endregion touched
@@ -168,8 +168,8 @@ namespace MisaTor
 
         public event Action<ISupportHelp> ShowHelp
         {
-            add { _showHelp = (Action<ISupportHelp>)Delegate.Combine(_showHelp, value); }
-            remove { _showHelp = (Action<ISupportHelp>)Delegate.Remove(_showHelp, value); }
+            add { _showHelp += value; }
+            remove { _showHelp -= value; }
         }
 
         #endregion OnShowHelp

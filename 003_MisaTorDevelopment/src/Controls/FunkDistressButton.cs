@@ -164,7 +164,7 @@ namespace MisaTor
         public bool IsImSektor(float x, float y)
         {
             var ratio = BoundingBoxTransformedToWorld.Size.Width / this.BoundingBox.Size.Width;
-            var endRect = new CCRect((float)(this.sector.Origin.X * ratio), (float)(this.sector.Origin.Y * ratio), (float)(this.sector.Size.Width * ratio), (float)(this.sector.Size.Height * ratio));
+            var endRect = new CCRect(this.sector.Origin.X * ratio, this.sector.Origin.Y * ratio, this.sector.Size.Width * ratio, this.sector.Size.Height * ratio);
 
             return endRect.ContainsPoint(new CCPoint(x, y));
         }
@@ -251,7 +251,7 @@ namespace MisaTor
         private bool IsSchalterTouched(CCPoint touch, CCEvent ccevent)
         {
             var ratio = BoundingBoxTransformedToWorld.Size.Width / this.BoundingBox.Size.Width;
-            var endRect = new CCRect(BoundingBoxTransformedToWorld.Origin.X, BoundingBoxTransformedToWorld.Origin.Y - (float)(250 * ratio), BoundingBoxTransformedToWorld.Size.Width, BoundingBoxTransformedToWorld.Size.Height + (float)(300 * ratio) + (float)(250 * ratio));
+            var endRect = new CCRect(BoundingBoxTransformedToWorld.Origin.X, BoundingBoxTransformedToWorld.Origin.Y - 250 * ratio, BoundingBoxTransformedToWorld.Size.Width, BoundingBoxTransformedToWorld.Size.Height + 300 * ratio + 250 * ratio);
             var b = endRect.ContainsPoint(touch);
 
             var device = Parent.Parent as IFunkBasis;

@@ -22,7 +22,7 @@ namespace CommonLib.Generics
 			}
 		}
 
-		static void MsgBox(string j)
+		static void MsgBox(string msg)
 		{
 		}
 

@@ -18,8 +18,7 @@ namespace System.Timers
 		private TimerEngine Task { get; set; }
 		private void CreateTimer()
 		{
-			TimerEngine t = Task;
-			if (t != null)
+			if (Task != null)
 			{
 				Task.Enabled = false;
 				Task.ElapsedEvent -= Raise;
@@ -57,7 +56,7 @@ namespace System.Timers
 			}
 		}
 
-		public bool Enabled { get { return Task.Enabled; } set { var prev = Task.Enabled; var next = value; if (prev != next) { Task.Enabled = value; if (value) Task.StartLoop(); else CreateTimer(); } } }
+		public bool Enabled { get { return Task.Enabled; } set { if (Task.Enabled != value) { Task.Enabled = value; if (value) Task.StartLoop(); else CreateTimer(); } } }
 
 		public void Start()
 		{
@@ -71,10 +70,8 @@ namespace System.Timers
 
 		private void Raise(object sender, ElapsedEventArgs ee)
 		{
-			var target = this;
-
 			if (Elapsed != null)
-				System.Threading.Tasks.Task.Run(() => { target.Elapsed(target, ee); });
+				System.Threading.Tasks.Task.Run(() => { this.Elapsed(this, ee); });
 		}
 
 		public void Dispose()

@@ -18,7 +18,6 @@ namespace System.Timers
 		this.Interval = interval;
 		this.AutoReset = autoReset;
 		this.Enabled = enabled;
-		Task.Delay(1);
 	}
 
 	public async void StartLoop()
@@ -47,7 +46,7 @@ namespace System.Timers
 	private void RaiseTimerElapsed()
 	{
 		if (this.ElapsedEvent != null)
-			this.ElapsedEvent(this, new ElapsedEventArgs() { });
+			this.ElapsedEvent(this, new ElapsedEventArgs());
 	}
 }
 }

@@ -43,8 +43,6 @@ namespace SrcTutorApp.AndroidApp.Code
 
         public static void ShowInfoDialog()
         {
-            Bundle b = new Bundle();
-
             Intent intent = new Intent(MainActivity.Instance, typeof(InfosActivity));
             
             MainActivity.Instance.StartActivity(intent);
