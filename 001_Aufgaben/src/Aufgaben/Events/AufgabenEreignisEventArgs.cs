@@ -97,13 +97,13 @@ namespace Aufgaben
 		/// MMSI der gerade ausgewählten Adresse, wenn über den Adressenauswahlfilter geholt. NULL wenn als einfacher Text eingegeben
 		/// </summary>
 		public Mmsi AddressMMSI { get { return addressMmsi; } }
-		private readonly Mmsi                 addressMmsi;
+		private readonly Mmsi addressMmsi;
 
 		/// <summary>
 		/// Übergebene Position (Aufgaben Sende/Empfangsposition_X)
 		/// </summary>
 		public FunkCommon.Renbelix.Position Position { get { return position; } }
-		private readonly      FunkCommon.Renbelix.Position position;
+		private readonly FunkCommon.Renbelix.Position position;
 
 		/// <summary>
 		/// RENBELIX-Call-Datenobjekt, wenn mit Aufgaben gerufen wird (Distress/AMVer)
@@ -115,7 +115,7 @@ namespace Aufgaben
 		/// Meldungs-Objekt (Text, wo eingetroffen, für welchen Wachplatz), wenn Sprechfunkmeldungen gesendet oder empfangen wurden
 		/// </summary>
 		public SprechfunkDaten Meldung { get { return meldung; } }
-		private readonly       SprechfunkDaten meldung;
+		private readonly SprechfunkDaten meldung;
 
 		public bool IsErfolg { get { return isErfolg; } }
 		private readonly bool isErfolg;

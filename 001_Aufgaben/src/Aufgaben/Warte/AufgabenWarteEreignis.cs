@@ -40,13 +40,13 @@ namespace Aufgaben
 
 		public class Item
 		{
-			public string    WartedatenText { get { return wartedatenText; } }
-			private readonly string                      wartedatenText = string.Empty;
-			public int      WartedatenZahl { get { return wartedatenZahl; } }
-			private readonly int                           wartedatenZahl;
-			public bool     WartedatenBool { get { return wartedatenBool; } }
-			private readonly                               bool wartedatenBool;
-			public AufgabenWarteEreignisTyp   Typ { get { return typ; } }
+			public string WartedatenText { get { return wartedatenText; } }
+			private readonly string wartedatenText = string.Empty;
+			public int WartedatenZahl { get { return wartedatenZahl; } }
+			private readonly int wartedatenZahl;
+			public bool WartedatenBool { get { return wartedatenBool; } }
+			private readonly bool wartedatenBool;
+			public AufgabenWarteEreignisTyp Typ { get { return typ; } }
 			private readonly AufgabenWarteEreignisTyp typ;
 
 			public Item(AufgabenWarteEreignisTyp typ) { this.typ = typ; }

@@ -98,7 +98,7 @@ namespace SrcTutorApp.AndroidApp
         public void PauseAll(bool paused)
         {
             SetPausedAll(paused);
-    }
+        }
 
         public bool Looping
         {
